@@ -248,7 +248,7 @@ namespace 金回中控服务系统
             // SelectedValue null, and the next step then falls back to the box's Text, so new
             // values can be saved.
             string LycfValue = bxlxComboBox.SelectedValue?.ToString() ?? "";
-            if (LycfValue == "-1")
+            if (LycfValue == "请选择包厢类型")
             {
                 MessageBox.Show("包厢类型不能为空", "提示", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return;
@@ -259,7 +259,7 @@ namespace 金回中控服务系统
             }
 
             string CwwzValue = bxwzComboBox.SelectedValue?.ToString() ?? "";
-            if (CwwzValue == "-1")
+            if (CwwzValue == "请选择包厢位置")
             {
                 MessageBox.Show("包厢位置不能为空", "提示", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return;

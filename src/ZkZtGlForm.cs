@@ -101,6 +101,11 @@ namespace 金回中控服务系统
             threads.Add(udpServerThread);
             udpServerThread.Start();
 
+            linkThread = new Thread(new ThreadStart(linkTest));
+            linkThread.Name = "中控连接测试";
+            threads.Add(linkThread);
+            linkThread.Start();
+
 
             IniService iniService = new IniService();
             String isFlag = iniService.IniReadValue("中控状态管理", "软件启动时是否自动打开中控连接测试");

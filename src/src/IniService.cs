@@ -11,7 +11,7 @@ namespace 金回中控服务系统.src
     public class IniService
     {
         private static object _lockObject = new object();
-        private string path = AppDomain.CurrentDomain.BaseDirectory + "config.ini";
+        private string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config.ini");
 
         /// <summary>
         /// 读取节中的键值，没有时返回空字符串

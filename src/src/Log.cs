@@ -16,7 +16,7 @@ namespace 金回中控服务系统.src
             {
                 try
                 {
-                    string dir = AppDomain.CurrentDomain.BaseDirectory + "Log";
+                    string dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log");
                     Directory.CreateDirectory(dir);
                     string file = Path.Combine(dir, name + "_" + DateTime.Now.ToString("yyyyMMdd") + ".txt");
                     File.AppendAllText(file, "[" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "] " + text + Environment.NewLine);
