@@ -304,8 +304,13 @@ namespace Stubs
                 {
                     int len = body[pos++];
                     names.Add(Encoding.Unicode.GetString(body, pos, len * 2));
+                    bool notSupplied = (body[pos + len * 2] & 0x02) != 0;
                     pos += len * 2 + 1;
                     values.Add(ReadValue(body, ref pos));
+                    if (notSupplied)
+                    {
+                        return new Tokens().Error("The parameterized query expects the parameter '" + names[names.Count - 1] + "', which was not supplied.").Done(0xFE, 0x02, 0, 0).ToArray();
+                    }
                 }
                 if (!proc.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase) || values.Count == 0)
                 {

@@ -29,6 +29,10 @@ namespace Tests
             {
                 Root = Path.GetDirectoryName(Root.TrimEnd('/'));
             }
+            // Fails at once when another SQL Server stand-in holds the port.
+            System.Net.Sockets.TcpListener port = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 1433);
+            port.Start();
+            port.Stop();
             string data = Path.Combine(Path.GetTempPath(), "zk-tests-" + Guid.NewGuid().ToString("N"));
             sql = new Stub("sql", "--data", data, "JHZK=" + Root + "/src/schema.sql", "TYHT=" + Root + "/stubs/TYHT.sql");
             sql.WaitFor("stand-in on");
