@@ -405,6 +405,12 @@ namespace 金回中控服务系统
 
         private void WriteLog(string str, bool boo)
         {
+            // Mono's text box is not safe from other threads: their lines are written on the form's own thread.
+            if (logText.InvokeRequired)
+            {
+                logText.BeginInvoke(new Action(() => WriteLog(str, boo)));
+                return;
+            }
             // Log calls come from the poll, sender and client threads, and the lock keeps their
             // writes from interleaving.
             lock (_lockObject)
