@@ -22,7 +22,7 @@ namespace Stubs
         public const int ProgramPort = 90;
 
         private static readonly object printLock = new object();
-        private readonly Dictionary<string, string> reports = new Dictionary<string, string>();
+        private readonly Dictionary<string, string> reports;
         private readonly string programIp;
 
         /// <param name="controllers">each controller's address and its status report (hex)</param>
