@@ -2,7 +2,7 @@
 // each statement to SQLite (Microsoft.Data.Sqlite), one SQLite file per database name. It lets the
 // program's System.Data.SqlClient code run unchanged on machines that have no SQL Server. It knows
 // only what the program sends: PRELOGIN without encryption, LOGIN7, SQL batches, sp_executesql with
-// NVARCHAR/INT/NULL-style parameters, and BEGIN/COMMIT/ROLLBACK transaction requests.
+// NVARCHAR/INT/NULL parameters, and BEGIN/COMMIT/ROLLBACK transaction requests.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -324,93 +324,49 @@ namespace Stubs
                 return Execute((string)values[0], parameters, true);
             }
 
-            /// <summary>Reads one RPC parameter's TYPE_INFO and value.</summary>
+            /// <summary>Reads one RPC parameter's TYPE_INFO and value: NVARCHAR (NULL included) or INT, as the program sends them.</summary>
             private static object ReadValue(byte[] b, ref int pos)
             {
                 byte type = b[pos++];
-                switch (type)
+                if (type == 0x26)
                 {
-                    case 0xE7: case 0xEF: case 0xA7: case 0xAF: case 0xA5: case 0xAD:
-                        {
-                            int max = BitConverter.ToUInt16(b, pos);
-                            pos += 2;
-                            bool text = type != 0xA5 && type != 0xAD;
-                            if (text)
-                            {
-                                pos += 5;
-                            }
-                            byte[] data;
-                            if (max == 0xFFFF)
-                            {
-                                ulong total = BitConverter.ToUInt64(b, pos);
-                                pos += 8;
-                                if (total == ulong.MaxValue)
-                                {
-                                    return null;
-                                }
-                                MemoryStream ms = new MemoryStream();
-                                int chunk;
-                                while ((chunk = (int)BitConverter.ToUInt32(b, pos)) != 0)
-                                {
-                                    ms.Write(b, pos + 4, chunk);
-                                    pos += 4 + chunk;
-                                }
-                                pos += 4;
-                                data = ms.ToArray();
-                            }
-                            else
-                            {
-                                int len = BitConverter.ToUInt16(b, pos);
-                                pos += 2;
-                                if (len == 0xFFFF)
-                                {
-                                    return null;
-                                }
-                                data = new byte[len];
-                                Buffer.BlockCopy(b, pos, data, 0, len);
-                                pos += len;
-                            }
-                            if (!text)
-                            {
-                                return data;
-                            }
-                            return type == 0xE7 || type == 0xEF ? Encoding.Unicode.GetString(data) : Encoding.UTF8.GetString(data);
-                        }
-                    case 0x26: case 0x68: case 0x6D: case 0x6F: case 0x24:
-                        {
-                            pos++;
-                            int len = b[pos++];
-                            int start = pos;
-                            pos += len;
-                            if (len == 0)
-                            {
-                                return null;
-                            }
-                            if (type == 0x26)
-                            {
-                                return len == 1 ? b[start] : len == 2 ? BitConverter.ToInt16(b, start) : len == 4 ? BitConverter.ToInt32(b, start) : BitConverter.ToInt64(b, start);
-                            }
-                            if (type == 0x68)
-                            {
-                                return b[start] != 0 ? 1 : 0;
-                            }
-                            if (type == 0x6D)
-                            {
-                                return len == 4 ? BitConverter.ToSingle(b, start) : BitConverter.ToDouble(b, start);
-                            }
-                            if (type == 0x6F)
-                            {
-                                DateTime date = new DateTime(1900, 1, 1).AddDays(len == 4 ? BitConverter.ToUInt16(b, start) : BitConverter.ToInt32(b, start));
-                                date = len == 4 ? date.AddMinutes(BitConverter.ToUInt16(b, start + 2)) : date.AddMilliseconds(BitConverter.ToUInt32(b, start + 4) * 10 / 3.0);
-                                return date.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
-                            }
-                            byte[] guid = new byte[16];
-                            Buffer.BlockCopy(b, start, guid, 0, 16);
-                            return new Guid(guid).ToString();
-                        }
-                    default:
-                        throw new NotSupportedException("SQL stand-in: parameter type 0x" + type.ToString("X2"));
+                    int size = b[pos + 1];
+                    pos += 2 + size;
+                    return size == 0 ? null : size == 4 ? BitConverter.ToInt32(b, pos - 4) : (object)BitConverter.ToInt64(b, pos - 8);
                 }
+                if (type != 0xE7)
+                {
+                    throw new NotSupportedException("SQL stand-in: parameter type 0x" + type.ToString("X2"));
+                }
+                int max = BitConverter.ToUInt16(b, pos);
+                pos += 2 + 5;
+                if (max != 0xFFFF)
+                {
+                    int len = BitConverter.ToUInt16(b, pos);
+                    pos += 2;
+                    if (len == 0xFFFF)
+                    {
+                        return null;
+                    }
+                    pos += len;
+                    return Encoding.Unicode.GetString(b, pos - len, len);
+                }
+                // nvarchar(max), sent in chunks
+                ulong total = BitConverter.ToUInt64(b, pos);
+                pos += 8;
+                if (total == ulong.MaxValue)
+                {
+                    return null;
+                }
+                MemoryStream ms = new MemoryStream();
+                int chunk;
+                while ((chunk = (int)BitConverter.ToUInt32(b, pos)) != 0)
+                {
+                    ms.Write(b, pos + 4, chunk);
+                    pos += 4 + chunk;
+                }
+                pos += 4;
+                return Encoding.Unicode.GetString(ms.ToArray());
             }
 
             private byte[] Transaction(byte[] body)
@@ -501,35 +457,26 @@ namespace Stubs
                     reader.GetValues(row);
                     rows.Add(row);
                 }
-                char[] kinds = new char[count];
+                // A column goes as INT when every value is an integer that fits (or, with no values, when
+                // it is declared so); anything else goes as NVARCHAR text.
+                bool[] ints = new bool[count];
                 for (int i = 0; i < count; i++)
                 {
-                    char kind = ' ';
-                    foreach (object[] row in rows)
-                    {
-                        object v = row[i];
-                        char k = v is DBNull ? ' ' : v is long l ? (l >= int.MinValue && l <= int.MaxValue ? 'i' : 'l') : v is double ? 'f' : v is byte[] ? 'b' : 's';
-                        kind = k == ' ' ? kind : kind == ' ' || kind == k ? k : (kind == 'i' && k == 'l') || (kind == 'l' && k == 'i') ? 'l'
-                            : "ilf".IndexOf(kind) >= 0 && "ilf".IndexOf(k) >= 0 ? 'f' : 's';
-                    }
-                    if (kind == ' ')
-                    {
-                        string declared = reader.GetDataTypeName(i) ?? "";
-                        kind = declared.ToUpperInvariant().Contains("INT") ? 'i' : 's';
-                    }
-                    kinds[i] = kind;
+                    bool any = rows.Exists(row => !(row[i] is DBNull));
+                    ints[i] = any ? rows.TrueForAll(row => row[i] is DBNull || (row[i] is long l && l >= int.MinValue && l <= int.MaxValue))
+                        : (reader.GetDataTypeName(i) ?? "").ToUpperInvariant().Contains("INT");
                 }
                 t.Byte(0x81).UShort(count);
                 for (int i = 0; i < count; i++)
                 {
                     t.Int(0).UShort(0x0001);
-                    switch (kinds[i])
+                    if (ints[i])
                     {
-                        case 'i': t.Byte(0x26).Byte(4); break;
-                        case 'l': t.Byte(0x26).Byte(8); break;
-                        case 'f': t.Byte(0x6D).Byte(8); break;
-                        case 'b': t.Byte(0xA5).UShort(8000); break;
-                        default: t.Byte(0xE7).UShort(8000).Bytes(Collation); break;
+                        t.Byte(0x26).Byte(4);
+                    }
+                    else
+                    {
+                        t.Byte(0xE7).UShort(8000).Bytes(Collation);
                     }
                     t.BVarChar(reader.GetName(i));
                 }
@@ -541,26 +488,16 @@ namespace Stubs
                         object v = row[i];
                         if (v is DBNull)
                         {
-                            if ("ilf".IndexOf(kinds[i]) >= 0)
-                            {
-                                t.Byte(0);
-                            }
-                            else
-                            {
-                                t.UShort(0xFFFF);
-                            }
-                            continue;
+                            t.Bytes(ints[i] ? new byte[] { 0 } : new byte[] { 0xFF, 0xFF });
                         }
-                        switch (kinds[i])
+                        else if (ints[i])
                         {
-                            case 'i': t.Byte(4).Int((int)(long)v); break;
-                            case 'l': t.Byte(8).Bytes(BitConverter.GetBytes((long)v)); break;
-                            case 'f': t.Byte(8).Bytes(BitConverter.GetBytes(Convert.ToDouble(v))); break;
-                            case 'b': t.UShort(((byte[])v).Length).Bytes((byte[])v); break;
-                            default:
-                                byte[] text = Encoding.Unicode.GetBytes(Convert.ToString(v, CultureInfo.InvariantCulture));
-                                t.UShort(Math.Min(text.Length, 8000)).Bytes(text, Math.Min(text.Length, 8000));
-                                break;
+                            t.Byte(4).Int((int)(long)v);
+                        }
+                        else
+                        {
+                            byte[] text = Encoding.Unicode.GetBytes(Convert.ToString(v, CultureInfo.InvariantCulture));
+                            t.UShort(Math.Min(text.Length, 8000)).Bytes(text, Math.Min(text.Length, 8000));
                         }
                     }
                 }
