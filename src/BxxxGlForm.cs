@@ -58,6 +58,7 @@ namespace 金回中控服务系统
             BxxxAddForm bxxxAddForm = new BxxxAddForm();
             bxxxAddForm.Tag = new ObjTag { _Obj = new BxxxBean(), _ReLoad = getBxxx };
             bxxxAddForm.ShowDialog();
+            bxxxAddForm.Dispose();
         }
 
         //修改按钮
@@ -85,6 +86,7 @@ namespace 金回中控服务系统
             BxxxAddForm bxxxAddForm = new BxxxAddForm();
             bxxxAddForm.Tag = new ObjTag { _Obj = bean, _ReLoad = getBxxx };
             bxxxAddForm.ShowDialog();
+            bxxxAddForm.Dispose();
         }
 
         private void dgv_CellDoubleClick(object sender, DataGridViewCellEventArgs e)

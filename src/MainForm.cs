@@ -505,12 +505,14 @@ namespace 金回中控服务系统
         {
             MldmForm mldmForm = new MldmForm();
             mldmForm.ShowDialog();
+            mldmForm.Dispose();
         }
 
         private void ztmlBtn_Click(object sender, EventArgs e)
         {
             ZtmlForm ztmlForm = new ZtmlForm();
             ztmlForm.ShowDialog();
+            ztmlForm.Dispose();
         }
 
 
@@ -616,12 +618,14 @@ namespace 金回中控服务系统
         {
             LoginForm loginForm = new LoginForm();
             loginForm.ShowDialog();
+            loginForm.Dispose();
         }
 
         private void bxxxBtn_Click(object sender, EventArgs e)
         {
             BxxxGlForm bxxxGlForm = new BxxxGlForm();
             bxxxGlForm.ShowDialog();
+            bxxxGlForm.Dispose();
         }
     }
 }

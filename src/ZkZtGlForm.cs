@@ -460,6 +460,7 @@ namespace 金回中控服务系统
                         codeSendForm.Tag = dgv;
                         codeSendForm.MdiParent = this.MdiParent;
                         codeSendForm.ShowDialog();
+                        codeSendForm.Dispose();
                         msgLabel.Text = "欢迎使用中控管理系统";
                         return;
                     }
@@ -945,18 +946,21 @@ namespace 金回中控服务系统
         {
             MldmForm mldmFrom = new MldmForm();
             mldmFrom.ShowDialog();
+            mldmFrom.Dispose();
         }
 
         private void ztmlMenuItem_Click(object sender, EventArgs e)
         {
             ZtmlForm ztmlForm = new ZtmlForm();
             ztmlForm.ShowDialog();
+            ztmlForm.Dispose();
         }
 
         private void webMenuItem_Click(object sender, EventArgs e)
         {
             LoginForm loginform = new LoginForm();
             loginform.ShowDialog();
+            loginform.Dispose();
 
         }
 
@@ -964,6 +968,7 @@ namespace 金回中控服务系统
         {
             BxxxGlForm loginform = new BxxxGlForm();
             loginform.ShowDialog();
+            loginform.Dispose();
         }
 
         int updateZkSqlBxzt(string bxbh, string bxzt)
