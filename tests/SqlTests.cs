@@ -69,7 +69,7 @@ namespace Tests
             Exception e = Assert.Throws<Exception>(() => ZkSqlServer.ExecuteReader("SELECT * FROM NOPE"));
             Assert.Contains("NOPE", e.Message);
             Assert.Throws<SqlException>(() => ZkSqlServer.ExecuteNonQuery("DELETE FROM NOPE"));
-            Assert.Null(ZkSqlServer.ExecuteScalar("SELECT COUNT(*) FROM NOPE"));
+            Assert.Throws<SqlException>(() => ZkSqlServer.ExecuteScalar("SELECT COUNT(*) FROM NOPE"));
             Assert.Equal(5, (int)ZkSqlServer.ExecuteScalar("SELECT COUNT(*) FROM MLLX"));
         }
     }

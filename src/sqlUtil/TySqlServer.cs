@@ -20,8 +20,7 @@ namespace 金回中控服务系统.sqlUtil
             object result = null;
             using (SqlConnection connection = new SqlConnection(connStr))
             {
-                // A SqlException is printed to the console and null is returned instead of
-                // throwing. Callers must treat null as either a failure or no row.
+                // A SqlException is printed to the console and thrown on; null means no row.
                 try
                 {
                     SqlCommand cmd = new SqlCommand(sql, connection);
@@ -33,6 +32,7 @@ namespace 金回中控服务系统.sqlUtil
                 catch (SqlException e)
                 {
                     Console.WriteLine(e.ToString());
+                    throw;
                 }
             }
             return result;

@@ -20,9 +20,8 @@ namespace 金回中控服务系统.sqlUtil
             object result = null;
             using (SqlConnection connection = new SqlConnection(connStr))
             {
-                // Only SqlException is caught. It is written to the console and null is returned,
-                // so a failed query looks the same as one that found no row. Other exceptions
-                // propagate.
+                // A SqlException is written to the console and thrown on, so that a failed query
+                // is not taken for one that found no row (null).
                 try
                 {
                     SqlCommand cmd = new SqlCommand(sql, connection);
@@ -34,6 +33,7 @@ namespace 金回中控服务系统.sqlUtil
                 catch (SqlException e)
                 {
                     Console.WriteLine(e.ToString());
+                    throw;
                 }
             }
             return result;
