@@ -269,6 +269,12 @@ namespace 金回中控服务系统
                 CwwzValue = bxwzComboBox.Text.ToString();
             }
 
+            if (ztmcComboBox.SelectedValue.ToString() == "-1")
+            {
+                MessageBox.Show("状态名称不能为空", "提示", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                return;
+            }
+
             string sql = "";
             if (addBtn.Text == "添加")
             {

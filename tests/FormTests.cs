@@ -17,18 +17,19 @@ namespace Tests
             Db.Reset();
         }
 
-        private static void AddRoom(Form add, string order, string name, string type, string ip)
+        /// <summary>A null type, place or state leaves that list on its prompt row.</summary>
+        private static void AddRoom(Form add, string order, string name, string type, string ip, string place = "A区", string state = "空闲")
         {
             UI.SetText(add, "pxText", order);
             UI.SetText(add, "bxbhText", name);
             UI.SetText(add, "zkipText", ip);
-            UI.Choose(add, "ztmcComboBox", "空闲");
+            UI.Choose(add, "ztmcComboBox", state ?? "请选择状态名称");
             ComboBox lx = UI.Get<ComboBox>(add, "bxlxComboBox");
             lx.SelectedIndex = type == null ? 0 : -1;
             lx.Text = type ?? lx.Text;
             ComboBox wz = UI.Get<ComboBox>(add, "bxwzComboBox");
-            wz.SelectedIndex = -1;
-            wz.Text = "A区";
+            wz.SelectedIndex = place == null ? 0 : -1;
+            wz.Text = place ?? wz.Text;
             UI.Click(add, "addBtn");
         }
 
@@ -74,10 +75,12 @@ namespace Tests
                 UI.OnDialog = add =>
                 {
                     AddRoom(add, "3", "V803", null, "127.0.0.4");
+                    AddRoom(add, "3", "V803", "大包", "127.0.0.4", place: null);
+                    AddRoom(add, "3", "V803", "大包", "127.0.0.4", state: null);
                     add.Close();
                 };
                 UI.Click(form, "addBtn");
-                Assert.True(UI.Said("包厢类型不能为空"));
+                Assert.True(UI.Said("包厢类型不能为空") && UI.Said("包厢位置不能为空") && UI.Said("状态名称不能为空"));
                 Assert.Equal(1, (int)ZkSqlServer.ExecuteScalar("SELECT COUNT(*) FROM BXXX"));
             });
         }
