@@ -24,8 +24,7 @@ namespace 金回中控服务系统
         {
             InitializeComponent();
             Thread.CurrentThread.IsBackground = true;
-            // With cross-thread checks off, the ping thread can update the grid and bound table
-            // directly.
+            // The ping thread hands its grid and bound table work to the form's own thread (Invoke).
             Control.CheckForIllegalCrossThreadCalls = false;
             dgv.Columns[0].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
             dgv.Columns[1].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
@@ -63,8 +62,11 @@ namespace 金回中控服务系统
         /// </summary>
         private void linkTest()
         {
-            dgv.ClearSelection();
-            this.BringToFront();
+            Invoke(new Action(() =>
+            {
+                dgv.ClearSelection();
+                this.BringToFront();
+            }));
             Thread.Sleep(3000);
             int Interval = 3000;
             try
@@ -79,39 +81,48 @@ namespace 金回中控服务系统
             }
             while (true)
             {
-                // An exception ends the current round, and the next round starts at once without
-                // waiting Interval.
+                // An exception ends the current round, and the next round starts after Interval.
                 try
                 {
-                    dgv.ClearSelection();
-                    // Rows are re-sorted by the latency column text before each round.
-                    dgv.Sort(dgv.Columns[2], ListSortDirection.Descending);//排序
+                    Invoke(new Action(() =>
+                    {
+                        dgv.ClearSelection();
+                        // Rows are re-sorted by the latency column text before each round.
+                        dgv.Sort(dgv.Columns[2], ListSortDirection.Descending);//排序
+                    }));
                     foreach (DataRow row in dt.Rows)
                     {
                         // A null IP is pinged as an empty string.
                         string[] result = sendPing(row["ZKIP"]?.ToString() ?? "");
-                        // Only TimedOut marks the row "超时" and sounds the alarm. Any other result
-                        // writes result[2].
-                        if (result[1] == "TimedOut")
+                        Invoke(new Action(() =>
                         {
-                            row["YC"] = "超时";
-                            // The alarm plays on its own thread so the ping loop is not held up.
-                            new Thread(playMusic).Start();
-                        }
-                        else
-                        {
-                            row["YC"] = result[2];
-                        }
-                        // Rows are recoloured after every ping, so a timeout turns red as soon as
-                        // it is found.
-                        setZkIpColor();
+                            // Any ping that did not succeed (no latency) marks the row "超时" and
+                            // sounds the alarm. A success writes result[2].
+                            if (result[2] == null)
+                            {
+                                row["YC"] = "超时";
+                                // The alarm plays on its own thread so the ping loop is not held up.
+                                new Thread(playMusic).Start();
+                            }
+                            else
+                            {
+                                row["YC"] = result[2];
+                            }
+                            // Rows are recoloured after every ping, so a timeout turns red as soon as
+                            // it is found.
+                            setZkIpColor();
+                        }));
                     }
-                    dgv.FirstDisplayedScrollingRowIndex = 0; // 滚动到第一行
-                    dgv.ClearSelection();
+                    Invoke(new Action(() =>
+                    {
+                        dgv.FirstDisplayedScrollingRowIndex = 0; // 滚动到第一行
+                        dgv.ClearSelection();
+                    }));
                     Thread.Sleep(Interval);
                 }
                 catch (Exception)
                 {
+                    Thread.Sleep(Interval);
                 }
             }
         }
@@ -160,7 +171,8 @@ namespace 金回中控服务系统
         private string[] sendPing(string ip)
         {
             // [0] holds the IP and [1] the status name. [2] is set to "N ms" only on success. All
-            // three stay null if an exception is caught.
+            // three stay null if an exception is caught (an address that cannot be resolved or
+            // reached can also come as SocketException).
             string[] result = new string[3];
             Ping pingClient = new Ping();
             try
@@ -193,6 +205,11 @@ namespace 金回中控服务系统
             {
                 Log.Write("中控状态管理err", ip + "中控ip不能为空" + pingExp.Message);
             }
+            catch (System.Net.Sockets.SocketException pingExp)
+            {
+                Log.Write("中控状态管理err", ip + "Ping过程中出现的异常" + pingExp.Message);
+            }
+            pingClient.Dispose();
             return result;
         }
 

@@ -111,6 +111,7 @@ namespace 金回中控服务系统
         }
 
         private List<Thread> tList = new List<Thread>();
+        private Thread tPoll;
         private void runTypeBtn_Click(object sender, EventArgs e)
         {
             // A null tcpServer means the service is not running.
@@ -121,8 +122,12 @@ namespace 金回中控服务系统
                 tcpServer = new Thread(tcpServerRun);
                 tcpServer.Start();
 
-                Thread tPoll = new Thread(getBxZt);
-                tPoll.Start();
+                // A poll that is still running from before a quick stop carries on; no second one starts.
+                if (tPoll == null || !tPoll.IsAlive)
+                {
+                    tPoll = new Thread(getBxZt);
+                    tPoll.Start();
+                }
             }
             else
             {
@@ -130,7 +135,8 @@ namespace 金回中控服务系统
                 serverRunType = false;
                 // Stopping the listener makes AcceptTcpClient throw. The catch in tcpServerRun
                 // then sets tcpServer back to null, so the next click starts again. The polling
-                // loop exits at its next check of serverRunType, up to 5 s later.
+                // loop exits at its next check of serverRunType, up to 5 s later, unless a start
+                // sets it running again first.
                 tcpListener.Stop();
             }
         }
@@ -140,10 +146,11 @@ namespace 金回中控服务系统
             while (serverRunType)
             {
 
+                SqlDataReader sqlDataReader = null;
                 try
                 {
                     string sql = "SELECT RoomName BXBH, RoomState BXZT FROM BL_TBL_RoomStateInfo WITH(NOLOCK)";
-                    SqlDataReader sqlDataReader = TySqlServer.ExecuteReader(sql);
+                    sqlDataReader = TySqlServer.ExecuteReader(sql);
                     while (sqlDataReader.Read())
                     {
                         string bxbh = sqlDataReader["BXBH"].ToString();
@@ -187,6 +194,10 @@ namespace 金回中控服务系统
                 catch (Exception ex)
                 {
                     WriteLog("数据库操作出现异常：" + ex.Message, false);
+                }
+                finally
+                {
+                    sqlDataReader?.Close();
                 }
                 
                 // Polling runs every 5 seconds, so a status change is picked up within about that

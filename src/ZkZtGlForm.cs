@@ -179,13 +179,16 @@ namespace 金回中控服务系统
                             reply = ping.Send(item.ZKIP, 100);
                             if (reply.Status != IPStatus.Success)//第二次没有连同
                             {
-                                msgLabel.Text = item.BXBH + "包厢 [ " + item.ZKIP + " ] Ping不通，请检查！";
-
-                                if (!xyt_List.Contains(item.ZKIP))
+                                Invoke(new Action(() =>
                                 {
-                                    xyt_List.Add(item.ZKIP);
-                                    setZkIpColor(Color.Red, item.ZKIP.ToString());
-                                }
+                                    msgLabel.Text = item.BXBH + "包厢 [ " + item.ZKIP + " ] Ping不通，请检查！";
+
+                                    if (!xyt_List.Contains(item.ZKIP))
+                                    {
+                                        xyt_List.Add(item.ZKIP);
+                                        setZkIpColor(Color.Red, item.ZKIP.ToString());
+                                    }
+                                }));
                                 //开始播放线程
                                 new Thread(playMusic).Start();
                             }
@@ -193,15 +196,18 @@ namespace 金回中控服务系统
                         //连通
                         if (reply.Status == IPStatus.Success)
                         {
-                            if (msgLabel.Text.Contains("[ " + item.ZKIP + " ]") && !string.IsNullOrWhiteSpace(item.ZKIP))
+                            Invoke(new Action(() =>
                             {
-                                msgLabel.Text = "欢迎使用中控管理系统";
-                            }
-                            if (xyt_List.Contains(item.ZKIP))
-                            {
-                                xyt_List.Remove(item.ZKIP);
-                                setZkIpColor(Color.Black, item.ZKIP.ToString());
-                            }
+                                if (msgLabel.Text.Contains("[ " + item.ZKIP + " ]") && !string.IsNullOrWhiteSpace(item.ZKIP))
+                                {
+                                    msgLabel.Text = "欢迎使用中控管理系统";
+                                }
+                                if (xyt_List.Contains(item.ZKIP))
+                                {
+                                    xyt_List.Remove(item.ZKIP);
+                                    setZkIpColor(Color.Black, item.ZKIP.ToString());
+                                }
+                            }));
                         }
                     }
                     catch (PingException e)
@@ -212,6 +218,11 @@ namespace 金回中控服务系统
                     {
                         Log.Write("中控状态管理err", item.BXBH + "包厢中控ip不能为空" + e2.Message);
                     }
+                    catch (SocketException e3)
+                    {
+                        Log.Write("中控状态管理err", item.BXBH + "包厢Ping过程中出现的异常" + e3.Message);
+                    }
+                    ping.Dispose();
 
                 }
                 try
@@ -265,23 +276,26 @@ namespace 金回中控服务系统
                     while (reader.Read())
                     {
                         //显示状态
-                        lock (_lockObject)
+                        Invoke(new Action(() =>
                         {
-                            foreach (DataGridViewRow row in dgv.Rows)
+                            lock (_lockObject)
                             {
-                                //更新数据库的包厢状态
-                                updateZkSqlBxzt(reader["BXBH"].ToString(), reader["ZTBH"].ToString());
-
-                                // 设置包厢状态开始
-                                if ((String)row.Cells["BXBH"].Value == reader["BXBH"].ToString())
+                                foreach (DataGridViewRow row in dgv.Rows)
                                 {
-                                    row.Cells["ZTMC"].Value = reader["ZTMC"].ToString();
-                                    setFontColor(row);
-                                    break;
+                                    //更新数据库的包厢状态
+                                    updateZkSqlBxzt(reader["BXBH"].ToString(), reader["ZTBH"].ToString());
+
+                                    // 设置包厢状态开始
+                                    if ((String)row.Cells["BXBH"].Value == reader["BXBH"].ToString())
+                                    {
+                                        row.Cells["ZTMC"].Value = reader["ZTMC"].ToString();
+                                        setFontColor(row);
+                                        break;
+                                    }
+                                    // 设置包厢状态结束
                                 }
-                                // 设置包厢状态结束
                             }
-                        }
+                        }));
                     }
                     Thread.Sleep(10000);
                 }
@@ -517,7 +531,7 @@ namespace 金回中控服务系统
                 }
             }
 
-            using (System.IO.FileStream fs = System.IO.File.OpenWrite(filePath))
+            using (System.IO.FileStream fs = System.IO.File.Create(filePath))
             {
                 book.Write(fs, false);      //向打开的这个Excel文件中写入表单并保存。  
                 fileSaved = true;
@@ -529,10 +543,11 @@ namespace 金回中控服务系统
         {
             //为了数据库连接
             Thread.Sleep(5000);
-            UdpClient udpServerClient = new UdpClient(90);
+            UdpClient udpServerClient = null;
             IPEndPoint iep = new IPEndPoint(IPAddress.Any, 0);
             try
             {
+                udpServerClient = new UdpClient(90);
                 Log.Write("中控状态管理", "等待广播");
                 UdpUtil.sendUdp("255.255.255.255", "server#");
                 while (true)
@@ -552,7 +567,7 @@ namespace 金回中控服务系统
             }
             finally
             {
-                udpServerClient.Close();
+                udpServerClient?.Close();
             }
         }
 
@@ -594,26 +609,29 @@ namespace 金回中控服务系统
                 ZkSqlServer.ExecuteNonQuery(zktzsql, parameters2);
 
                 //刷新页面
-                lock (_lockObject)
+                Invoke(new Action(() =>
                 {
-                    foreach (DataGridViewRow row in dgv.Rows)
+                    lock (_lockObject)
                     {
-                        if ((String)row.Cells["ZKIP"].Value == ip)
+                        foreach (DataGridViewRow row in dgv.Rows)
                         {
-                            lock (_lockObject)
+                            if ((String)row.Cells["ZKIP"].Value == ip)
                             {
-                                row.Cells["CODE"].Value = strings[5];
-                                row.Cells["SXQZT"].Value = strings[0];
-                                row.Cells["KTZT"].Value = strings[1];
-                                row.Cells["DGZT"].Value = strings[3];
-                                row.Cells["PFZT"].Value = strings[4];
-                                row.Cells["MBZT"].Value = strings[2];
-                                setFontColor(row);
-                                return;
+                                lock (_lockObject)
+                                {
+                                    row.Cells["CODE"].Value = strings[5];
+                                    row.Cells["SXQZT"].Value = strings[0];
+                                    row.Cells["KTZT"].Value = strings[1];
+                                    row.Cells["DGZT"].Value = strings[3];
+                                    row.Cells["PFZT"].Value = strings[4];
+                                    row.Cells["MBZT"].Value = strings[2];
+                                    setFontColor(row);
+                                    return;
+                                }
                             }
                         }
                     }
-                }
+                }));
             }
             catch (System.InvalidOperationException err)
             {
@@ -624,6 +642,10 @@ namespace 金回中控服务系统
                 Log.Write("中控状态管理err", err.Message??"");
             }
             catch (System.NullReferenceException err)
+            {
+                Log.Write("中控状态管理err", err.Message??"");
+            }
+            catch (Exception err)
             {
                 Log.Write("中控状态管理err", err.Message??"");
             }
@@ -934,6 +956,10 @@ namespace 金回中控服务系统
         private void ZkZtGlForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             new IniService().IniWriteValue("金回中控服务系统", "中控管理是否已经启动", "false");
+            foreach (Thread t in threads)
+            {
+                t.Abort();
+            }
         }
 
         private void zkLinkTestBtn_Click(object sender, EventArgs e)

@@ -133,7 +133,19 @@ namespace Tests
                         }
                         else if (form.Modal && handled.Add(form) && OnDialog != null)
                         {
-                            form.BeginInvoke(new Action(() => OnDialog(form)));
+                            form.BeginInvoke(new Action(() =>
+                            {
+                                // A failure inside the dialog closes it and fails the test.
+                                try
+                                {
+                                    OnDialog(form);
+                                }
+                                catch (Exception e)
+                                {
+                                    error = e;
+                                    form.Close();
+                                }
+                            }));
                         }
                     }
                 };
@@ -144,7 +156,7 @@ namespace Tests
                 }
                 catch (Exception e)
                 {
-                    error = e;
+                    error = error ?? e;
                 }
                 timer.Stop();
                 foreach (Form form in Application.OpenForms.Cast<Form>().ToList())

@@ -5,6 +5,8 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Net.NetworkInformation;
+using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
 using NPOI.HSSF.UserModel;
@@ -106,6 +108,20 @@ namespace Tests
             form.Close();
         }
 
+        /// <summary>Today's error log of the management window, read with the program's writes let through.</summary>
+        private static string Errors()
+        {
+            string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log", "中控状态管理err_" + DateTime.Now.ToString("yyyyMMdd") + ".txt");
+            if (!File.Exists(file))
+            {
+                return "";
+            }
+            using (StreamReader reader = new StreamReader(new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+            {
+                return reader.ReadToEnd();
+            }
+        }
+
         private static DataGridViewRow Row(DataGridView dgv, string room)
         {
             return dgv.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["BXBH"].Value == room);
@@ -164,6 +180,32 @@ namespace Tests
         }
 
         [Fact]
+        public void PollClosesTheBackOfficeReaderWhenAnUpdateFails()
+        {
+            // V801 is stored in state 2 and the back office has it in 1, so every poll's update fails (the stand-in's SQLite trigger).
+            ZkSqlServer.ExecuteNonQuery("CREATE TRIGGER BXXX_FAIL BEFORE UPDATE OF ZTBH ON BXXX BEGIN SELECT RAISE(ABORT, 'BXXX refused'); END");
+            Func<int> connections = () => IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpConnections()
+                .Count(c => c.RemoteEndPoint.Port == 1433 && c.State == TcpState.Established);
+            try
+            {
+                UI.Run(() =>
+                {
+                    MainForm form = StartService(out RichTextBox log);
+                    Func<int> failures = () => log.Text.Split(new[] { "数据库操作出现异常：" }, StringSplitOptions.None).Length - 1;
+                    UI.Until(() => failures() == 1, 10, "the first failed poll");
+                    int open = connections();
+                    UI.Until(() => failures() == 3, 15, "two more failed polls");
+                    Assert.InRange(connections(), 0, open);
+                    StopService(form, log);
+                });
+            }
+            finally
+            {
+                ZkSqlServer.ExecuteNonQuery("DROP TRIGGER BXXX_FAIL");
+            }
+        }
+
+        [Fact]
         public void TcpServiceLogsCardSwipesAndBytesByRoomAndStopsAndStarts()
         {
             using (Stub controllers = Stub.Controllers("127.0.0.2", "127.0.0.3", "127.0.0.5"))
@@ -206,6 +248,8 @@ namespace Tests
                 {
                     ZkZtGlForm form = OpenManagement();
                     DataGridView dgv = UI.Get<DataGridView>(form, "dgv");
+                    bool offThread = false;
+                    dgv.CellValueChanged += (s, e) => offThread |= dgv.InvokeRequired;
                     UI.Until(() => (string)Row(dgv, "V802").Cells["MBZT"].Value == "01" && (string)Row(dgv, "V801").Cells["MBZT"].Value == "00", 20, "the reports in the grid");
                     UI.Until(() => Row(dgv, "V802").Cells["MBZT"].Style.ForeColor == Color.Red, 5, "V802's panel in red");
                     Assert.Equal(Color.Red, Row(dgv, "V802").Cells["BXBH"].Style.ForeColor);
@@ -226,8 +270,43 @@ namespace Tests
                     BackOffice("V803", "2", "使用中");
                     UI.Until(() => (string)Row(dgv, "V803").Cells["ZTMC"].Value == "使用中", 15, "V803's new state in the grid");
                     Assert.Equal("2", Db.Id("SELECT ZTBH FROM BXXX WHERE BXBH = 'V803'"));
+                    Assert.False(offThread, "the grid was written from another thread");
                     CloseManagement(form);
                 });
+            }
+        }
+
+        [Fact]
+        public void ManagementLogsAFailedReportAndABusyPortAndEndsItsThreadsWhenClosed()
+        {
+            int before = Errors().Length;
+            Func<string> errors = () => Errors().Substring(before);
+            ZkSqlServer.ExecuteNonQuery("CREATE TRIGGER ZKZT_FAIL BEFORE INSERT ON ZKZT BEGIN SELECT RAISE(ABORT, 'ZKZT refused'); END");
+            try
+            {
+                using (Stub controllers = Stub.Controllers("127.0.0.2"))
+                {
+                    UI.Run(() =>
+                    {
+                        ZkZtGlForm form = OpenManagement();
+                        UI.Until(() => errors().Contains("ZKZT refused"), 20, "the failed report logged");
+                        form.Close();
+                        Assert.All(UI.Get<List<Thread>>(form, "threads"), t => Assert.True(t.Join(5000), t.Name + " still runs"));
+
+                        int closed = errors().Length;
+                        using (Socket busy = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp) { ExclusiveAddressUse = true })
+                        {
+                            busy.Bind(new System.Net.IPEndPoint(System.Net.IPAddress.Any, 90));
+                            form = OpenManagement();
+                            UI.Until(() => errors().Substring(closed).Contains("SocketException"), 20, "the busy port logged");
+                            CloseManagement(form);
+                        }
+                    });
+                }
+            }
+            finally
+            {
+                ZkSqlServer.ExecuteNonQuery("DROP TRIGGER ZKZT_FAIL");
             }
         }
 
@@ -249,6 +328,9 @@ namespace Tests
                     string done = null;
                     UI.OnDialog = send =>
                     {
+                        // The back office's states still reach the grid while the dialog is open.
+                        BackOffice("V802", "3", "维修");
+                        UI.Until(() => (string)Row(dgv, "V802").Cells["ZTMC"].Value == "维修", 15, "V802's new state in the grid");
                         UI.Choose(send, "ztComboBox", "使用中");
                         UI.Click(send, "ztAddBtn");
                         UI.Click(send, "sendBtn");
@@ -303,6 +385,8 @@ namespace Tests
         {
             ZkSqlServer.ExecuteNonQuery("UPDATE BXXX SET ZKIP = '127.0.0.9' WHERE BXBH = 'V802'");
             ZkSqlServer.ExecuteNonQuery("UPDATE BXXX SET BXZT = '停用' WHERE BXBH = 'V803'");
+            Room("V804", "127.0.0.300", "1", "4");
+            int before = Errors().Length;
             IniService ini = new IniService();
             ini.IniWriteValue("中控状态管理", "软件启动时是否自动打开中控连接测试", "true");
             Nft("add table inet zktest");
@@ -316,8 +400,12 @@ namespace Tests
                     ControlLinkForm link = Application.OpenForms.OfType<ControlLinkForm>().Single();
                     DataGridView linkDgv = UI.Get<DataGridView>(link, "dgv");
                     Func<string, DataGridViewRow> linkRow = ip => linkDgv.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["ZKIP"].Value == ip);
-                    Assert.Equal(2, linkDgv.RowCount);
+                    bool offThread = false;
+                    ((System.Data.DataTable)linkDgv.DataSource).ColumnChanged += (s, e) => offThread |= link.InvokeRequired;
+                    Assert.Equal(3, linkDgv.RowCount);
                     UI.Until(() => Convert.ToString(linkRow("127.0.0.9").Cells["YC"].Value) == "超时", 15, "超时 for 127.0.0.9");
+                    UI.Until(() => Convert.ToString(linkRow("127.0.0.300").Cells["YC"].Value) == "超时", 15, "超时 for the address that does not resolve");
+                    Assert.Equal(Color.Red, linkRow("127.0.0.300").DefaultCellStyle.ForeColor);
                     UI.Until(() => Convert.ToString(linkRow("127.0.0.2").Cells["YC"].Value).EndsWith(" ms"), 5, "127.0.0.2's latency");
                     Assert.Equal(Color.Red, linkRow("127.0.0.9").DefaultCellStyle.ForeColor);
                     Assert.NotEqual(Color.Red, linkRow("127.0.0.2").DefaultCellStyle.ForeColor);
@@ -325,6 +413,8 @@ namespace Tests
                     DataGridView dgv = UI.Get<DataGridView>(form, "dgv");
                     UI.Until(() => Row(dgv, "V802").Cells["ZKIP"].Style.ForeColor == Color.Red, 15, "V802's controller address in red");
                     Assert.NotEqual(Color.Red, Row(dgv, "V801").Cells["ZKIP"].Style.ForeColor);
+                    Assert.False(offThread, "the link table was written from another thread");
+                    UI.Until(() => Errors().Substring(before).Contains("V804包厢Ping过程中出现的异常"), 10, "the management window's link test to log the address that does not resolve");
                     link.Close();
                     CloseManagement(form);
                 });
