@@ -4,6 +4,7 @@ using System.Data;
 using System.Drawing;
 using System.Media;
 using System.Net.NetworkInformation;
+using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
 using 金回中控服务系统.src;
@@ -205,7 +206,7 @@ namespace 金回中控服务系统
             {
                 Log.Write("中控状态管理err", ip + "中控ip不能为空" + pingExp.Message);
             }
-            catch (System.Net.Sockets.SocketException pingExp)
+            catch (SocketException pingExp)
             {
                 Log.Write("中控状态管理err", ip + "Ping过程中出现的异常" + pingExp.Message);
             }

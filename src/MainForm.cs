@@ -122,7 +122,8 @@ namespace 金回中控服务系统
                 tcpServer = new Thread(tcpServerRun);
                 tcpServer.Start();
 
-                // A poll that is still running from before a quick stop carries on; no second one starts.
+                // A poll still running from before a quick stop carries on, so no second one
+                // starts.
                 if (tPoll == null || !tPoll.IsAlive)
                 {
                     tPoll = new Thread(getBxZt);

@@ -1,6 +1,5 @@
 using System;
 using System.Data.SqlClient;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -97,8 +96,7 @@ namespace Tests
                 Assert.Equal(new[] { "V801|127.0.0.2|1|启用", "V802|127.0.0.3|1|启用", "V803|127.0.0.4|1|启用" },
                     Db.Rows("SELECT BXBH,ZKIP,ZTBH,BXZT FROM BXXX ORDER BY OrderNumber"));
                 Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is MainForm);
-                string log = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log", "中控服务_" + DateTime.Now.ToString("yyyyMMdd") + ".txt");
-                Assert.Contains("成功导入3条包厢数据", File.ReadAllText(log));
+                Assert.Contains("成功导入3条包厢数据", ProgramLog.Text("中控服务"));
 
                 UI.Click(form, "importBtn");
                 Assert.True(UI.Said("数据库的BXXX表不为空，无法使用导入功能"));

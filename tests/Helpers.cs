@@ -256,6 +256,23 @@ namespace Tests
         }
     }
 
+    /// <summary>Today's file of the program's log of that name, read with the program's writes let through.</summary>
+    public static class ProgramLog
+    {
+        public static string Text(string name)
+        {
+            string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log", name + "_" + DateTime.Now.ToString("yyyyMMdd") + ".txt");
+            if (!File.Exists(file))
+            {
+                return "";
+            }
+            using (StreamReader reader = new StreamReader(new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+            {
+                return reader.ReadToEnd();
+            }
+        }
+    }
+
     /// <summary>Empties the program's tables and sets every room of the back office back to state 1.</summary>
     public static class Db
     {

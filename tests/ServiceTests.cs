@@ -108,20 +108,6 @@ namespace Tests
             form.Close();
         }
 
-        /// <summary>Today's error log of the management window, read with the program's writes let through.</summary>
-        private static string Errors()
-        {
-            string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log", "中控状态管理err_" + DateTime.Now.ToString("yyyyMMdd") + ".txt");
-            if (!File.Exists(file))
-            {
-                return "";
-            }
-            using (StreamReader reader = new StreamReader(new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
-            {
-                return reader.ReadToEnd();
-            }
-        }
-
         private static DataGridViewRow Row(DataGridView dgv, string room)
         {
             return dgv.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["BXBH"].Value == room);
@@ -279,8 +265,8 @@ namespace Tests
         [Fact]
         public void ManagementLogsAFailedReportAndABusyPortAndEndsItsThreadsWhenClosed()
         {
-            int before = Errors().Length;
-            Func<string> errors = () => Errors().Substring(before);
+            int before = ProgramLog.Text("中控状态管理err").Length;
+            Func<string> errors = () => ProgramLog.Text("中控状态管理err").Substring(before);
             ZkSqlServer.ExecuteNonQuery("CREATE TRIGGER ZKZT_FAIL BEFORE INSERT ON ZKZT BEGIN SELECT RAISE(ABORT, 'ZKZT refused'); END");
             try
             {
@@ -386,7 +372,7 @@ namespace Tests
             ZkSqlServer.ExecuteNonQuery("UPDATE BXXX SET ZKIP = '127.0.0.9' WHERE BXBH = 'V802'");
             ZkSqlServer.ExecuteNonQuery("UPDATE BXXX SET BXZT = '停用' WHERE BXBH = 'V803'");
             Room("V804", "127.0.0.300", "1", "4");
-            int before = Errors().Length;
+            int before = ProgramLog.Text("中控状态管理err").Length;
             IniService ini = new IniService();
             ini.IniWriteValue("中控状态管理", "软件启动时是否自动打开中控连接测试", "true");
             Nft("add table inet zktest");
@@ -414,7 +400,7 @@ namespace Tests
                     UI.Until(() => Row(dgv, "V802").Cells["ZKIP"].Style.ForeColor == Color.Red, 15, "V802's controller address in red");
                     Assert.NotEqual(Color.Red, Row(dgv, "V801").Cells["ZKIP"].Style.ForeColor);
                     Assert.False(offThread, "the link table was written from another thread");
-                    UI.Until(() => Errors().Substring(before).Contains("V804包厢Ping过程中出现的异常"), 10, "the management window's link test to log the address that does not resolve");
+                    UI.Until(() => ProgramLog.Text("中控状态管理err").Substring(before).Contains("V804包厢Ping过程中出现的异常"), 10, "the management window's link test to log the address that does not resolve");
                     link.Close();
                     CloseManagement(form);
                 });

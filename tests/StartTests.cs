@@ -12,12 +12,6 @@ namespace Tests
     {
         private readonly IniService ini = new IniService();
 
-        private static string LogText(string name)
-        {
-            string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log", name + "_" + DateTime.Now.ToString("yyyyMMdd") + ".txt");
-            return File.Exists(file) ? File.ReadAllText(file) : "";
-        }
-
         [Fact]
         public void MainRefusesAWindowThatIsAlreadyStarted()
         {
@@ -39,19 +33,19 @@ namespace Tests
         {
             Db.Reset();
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "金回中控服务系统.exe");
-            int started = LogText("中控服务").Split(new[] { "TCP的90端口服务已启动" }, StringSplitOptions.None).Length;
+            int started = ProgramLog.Text("中控服务").Split(new[] { "TCP的90端口服务已启动" }, StringSplitOptions.None).Length;
             using (Process service = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\"") { UseShellExecute = false }))
             {
-                UI.Until(() => LogText("中控服务").Split(new[] { "TCP的90端口服务已启动" }, StringSplitOptions.None).Length > started, 30, "the service started");
+                UI.Until(() => ProgramLog.Text("中控服务").Split(new[] { "TCP的90端口服务已启动" }, StringSplitOptions.None).Length > started, 30, "the service started");
                 Assert.Equal("true", ini.IniReadValue("金回中控服务系统", "中控服务是否已经启动"));
                 Assert.Equal("false", ini.IniReadValue("金回中控服务系统", "中控管理是否已经启动"));
                 service.Kill();
                 service.WaitForExit();
             }
-            int waiting = LogText("中控状态管理").Split(new[] { "等待广播" }, StringSplitOptions.None).Length;
+            int waiting = ProgramLog.Text("中控状态管理").Split(new[] { "等待广播" }, StringSplitOptions.None).Length;
             using (Process management = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" 中控管理") { UseShellExecute = false }))
             {
-                UI.Until(() => LogText("中控状态管理").Split(new[] { "等待广播" }, StringSplitOptions.None).Length > waiting, 30, "the management window listens");
+                UI.Until(() => ProgramLog.Text("中控状态管理").Split(new[] { "等待广播" }, StringSplitOptions.None).Length > waiting, 30, "the management window listens");
                 Assert.Equal("true", ini.IniReadValue("金回中控服务系统", "中控管理是否已经启动"));
                 management.Kill();
                 management.WaitForExit();
