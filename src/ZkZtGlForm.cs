@@ -24,7 +24,6 @@ namespace 金回中控服务系统
         private static object _lockObject = new object();
         public static ZkZtGlForm zkglFrom = null;
         private bool allCheckBoxesType = false;
-        private DataRow dr;
         private Thread udpServerThread;
         List<Thread> threads = new List<Thread>();
         private System.Threading.Thread linkThread = null;
@@ -508,7 +507,6 @@ namespace 金回中控服务系统
         private void DatatableToExcel(string filePath)
         {
             int ColCount = dgv.ColumnCount;  //得到总列数  
-            bool fileSaved = false;
             //实例化webbook对象  
             IWorkbook book = new HSSFWorkbook();
             //创建Excel中sheet命名为“中控管理系统”  
@@ -534,7 +532,6 @@ namespace 金回中控服务系统
             using (System.IO.FileStream fs = System.IO.File.Create(filePath))
             {
                 book.Write(fs, false);      //向打开的这个Excel文件中写入表单并保存。  
-                fileSaved = true;
                 MessageBox.Show("导出成功", "导出提示");
             }
         }
