@@ -56,7 +56,7 @@ namespace 金回中控服务系统
 
                 ZkSqlServer.ExecuteNonQuery(sql);
 
-                int result = ZkSqlServer.WorkExecuteNonQueryXxxxBenList(bbList);
+                int result = ZkSqlServer.WorkExecuteNonQueryBxxxBenList(bbList);
                 WriteLog(string.Format("成功导入{0}条包厢数据",result),true);
                 return result;
                 

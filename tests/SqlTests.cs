@@ -54,11 +54,11 @@ namespace Tests
         [Fact]
         public void ImportCommitsEveryRoomOrNone()
         {
-            Assert.Equal(2, ZkSqlServer.WorkExecuteNonQueryXxxxBenList(new List<BxxxBean> { Room("V801", "127.0.0.2"), Room("V802", "127.0.0.3") }));
+            Assert.Equal(2, ZkSqlServer.WorkExecuteNonQueryBxxxBenList(new List<BxxxBean> { Room("V801", "127.0.0.2"), Room("V802", "127.0.0.3") }));
             Assert.Equal(new[] { "V801|127.0.0.2|1|启用", "V802|127.0.0.3|1|启用" }, Db.Rows("SELECT BXBH,ZKIP,ZTBH,BXZT FROM BXXX ORDER BY BXBH"));
 
             BxxxBean bad = Room("V803", null);
-            Exception e = Assert.Throws<Exception>(() => ZkSqlServer.WorkExecuteNonQueryXxxxBenList(new List<BxxxBean> { Room("V804", "127.0.0.5"), bad }));
+            Exception e = Assert.Throws<Exception>(() => ZkSqlServer.WorkExecuteNonQueryBxxxBenList(new List<BxxxBean> { Room("V804", "127.0.0.5"), bad }));
             Assert.Equal("V803包厢信息导入失败", e.Message);
             Assert.Equal(2, (int)ZkSqlServer.ExecuteScalar("SELECT COUNT(*) FROM BXXX"));
         }

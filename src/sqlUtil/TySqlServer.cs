@@ -61,16 +61,16 @@ namespace 金回中控服务系统.sqlUtil
 
         public static int ExecuteNonQuery(string sql, params SqlParameter[] paras)
         {
-            int updateRor = 0;
+            int updateRows = 0;
             using (SqlConnection connection = new SqlConnection(connStr))
             {
                 SqlCommand cmd = new SqlCommand(sql, connection);
                 cmd.Parameters.Clear();
                 cmd.Parameters.AddRange(paras);
                 connection.Open();
-                updateRor = cmd.ExecuteNonQuery();
+                updateRows = cmd.ExecuteNonQuery();
             }
-            return updateRor;
+            return updateRows;
         }
 
 
@@ -133,9 +133,9 @@ namespace 金回中控服务系统.sqlUtil
 
 
 
-        public static int WorkExecuteNonQueryXxxxBenList(List<BxxxBean> list)
+        public static int WorkExecuteNonQueryBxxxBenList(List<BxxxBean> list)
         {
-            int updateRor = 0;
+            int updateRows = 0;
             using (SqlConnection connection = new SqlConnection(connStr))
             {
                 connection.Open();
@@ -168,12 +168,12 @@ namespace 金回中控服务系统.sqlUtil
                         cmd.CommandText = "insert into BXXX (BXBH,BXMC,ZKIP,ZTBH) values (@BXBH,@BXMC,@ZKIP,@ZTBH)";
                         cmd.Parameters.Clear();
                         cmd.Parameters.AddRange(paras);
-                        updateRor += cmd.ExecuteNonQuery();
+                        updateRows += cmd.ExecuteNonQuery();
 
                     }
                     tr.Commit();
 
-                    return updateRor;
+                    return updateRows;
                 }
                 catch (Exception)
                 {

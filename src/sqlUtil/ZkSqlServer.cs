@@ -62,16 +62,16 @@ namespace 金回中控服务系统.sqlUtil
 
         public static int ExecuteNonQuery(string sql, params SqlParameter[] paras)
         {
-            int updateRor = 0;
+            int updateRows = 0;
             using (SqlConnection connection = new SqlConnection(connStr))
             {
                 SqlCommand cmd = new SqlCommand(sql, connection);
                 cmd.Parameters.Clear();
                 cmd.Parameters.AddRange(paras);
                 connection.Open();
-                updateRor = cmd.ExecuteNonQuery();
+                updateRows = cmd.ExecuteNonQuery();
             }
-            return updateRor;
+            return updateRows;
         }
 
 
@@ -134,9 +134,9 @@ namespace 金回中控服务系统.sqlUtil
 
 
 
-        public static int WorkExecuteNonQueryXxxxBenList(List<BxxxBean> list)
+        public static int WorkExecuteNonQueryBxxxBenList(List<BxxxBean> list)
         {
-            int updateRor = 0;
+            int updateRows = 0;
             using (SqlConnection connection = new SqlConnection(connStr))
             {
                 connection.Open();
@@ -175,14 +175,14 @@ namespace 金回中控服务系统.sqlUtil
                         cmd.CommandText = "insert into BXXX (BXBH,BXZT,OrderNumber,BXLX,BXWZ,QJ,DGIP,ZKIP,ZTBH) values (@BXBH,@BXZT,@OrderNumber,@BXLX,@BXWZ,@QJ,@DGIP,@ZKIP,@ZTBH)";
                         cmd.Parameters.Clear();
                         cmd.Parameters.AddRange(paras);
-                        updateRor += cmd.ExecuteNonQuery();
+                        updateRows += cmd.ExecuteNonQuery();
 
                     }
                     // Reached only after every row is inserted. An empty list commits nothing and
                     // returns 0.
                     tr.Commit();
 
-                    return updateRor;
+                    return updateRows;
                 }
                 catch (Exception)
                 {
