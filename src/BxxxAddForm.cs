@@ -95,17 +95,17 @@ namespace 金回中控服务系统
         /// </summary>
         public void getBxSyZt()
         {
-            int num = 0;
+            int matchCount = 0;
             for (int i = 0; i < bxztComboBox.Items.Count; i++)
             {
                 if (bxztComboBox.GetItemText(this.bxztComboBox.Items[i]) == bxBen.BXZT)
                 {
                     bxztComboBox.SelectedIndex = i;
-                    num++;
+                    matchCount++;
                     break;
                 }
             }
-            if (num == 0)
+            if (matchCount == 0)
             {
                 bxztComboBox.SelectedIndex = 0;
             }
@@ -113,17 +113,17 @@ namespace 金回中控服务系统
 
         public void getBxQj()
         {
-            int num = 0;
+            int matchCount = 0;
             for (int i = 0; i < qjComboBox.Items.Count; i++)
             {
                 if (qjComboBox.GetItemText(this.qjComboBox.Items[i]) == bxBen.QJ)
                 {
                     qjComboBox.SelectedIndex = i;
-                    num++;
+                    matchCount++;
                     break;
                 }
             }
-            if (num == 0)
+            if (matchCount == 0)
             {
                 // No match falls back to the first fixed item, "无".
                 qjComboBox.SelectedIndex = 0;
@@ -146,17 +146,17 @@ namespace 金回中控服务系统
             bxwzComboBox.DisplayMember = "BXWZ";
             bxwzComboBox.ValueMember = "BXWZ";
             //下拉到在修改，直接进来的时候，没有选择对应的值
-            int num = 0;
+            int matchCount = 0;
             for (int i = 0; i < bxwzComboBox.Items.Count; i++)
             {
                 if (bxwzComboBox.GetItemText(this.bxwzComboBox.Items[i]) == bxBen.BXWZ)
                 {
                     bxwzComboBox.SelectedIndex = i;
-                    num++;
+                    matchCount++;
                     break;
                 }
             }
-            if (num == 0)
+            if (matchCount == 0)
             {
                 bxwzComboBox.SelectedIndex = 0;
             }
@@ -176,17 +176,17 @@ namespace 金回中控服务系统
             bxlxComboBox.DisplayMember = "BXLX";
             bxlxComboBox.ValueMember = "BXLX";
             //下拉到在修改，直接进来的时候，没有选择对应的值
-            int num = 0;
+            int matchCount = 0;
             for (int i = 0; i < bxlxComboBox.Items.Count; i++)
             {
                 if (bxlxComboBox.GetItemText(this.bxlxComboBox.Items[i]) == bxBen.BXLX)
                 {
                     bxlxComboBox.SelectedIndex = i;
-                    num++;
+                    matchCount++;
                     break;
                 }
             }
-            if (num == 0)
+            if (matchCount == 0)
             {
                 bxlxComboBox.SelectedIndex = 0;
             }
@@ -206,7 +206,7 @@ namespace 金回中控服务系统
             ztmcComboBox.DisplayMember = "ZTMC";
             ztmcComboBox.ValueMember = "ZTBH";
             //下拉到在修改，直接进来的时候，没有选择对应的值
-            int num = 0;
+            int matchCount = 0;
             for (int i = 0; i < ztmcComboBox.Items.Count; i++)
             {
                 // Matching uses the display name ZTMC, while the save writes the code ZTBH taken
@@ -214,11 +214,11 @@ namespace 金回中控服务系统
                 if (ztmcComboBox.GetItemText(this.ztmcComboBox.Items[i]) == bxBen.ZTMC)
                 {
                     ztmcComboBox.SelectedIndex = i;
-                    num++;
+                    matchCount++;
                     break;
                 }
             }
-            if (num == 0)
+            if (matchCount == 0)
             {
                 ztmcComboBox.SelectedIndex = 0;
             }                    
@@ -247,26 +247,26 @@ namespace 金回中控服务系统
             // The type and location boxes are editable. Typed text that matches no list row leaves
             // SelectedValue null, and the next step then falls back to the box's Text, so new
             // values can be saved.
-            string LycfValue = bxlxComboBox.SelectedValue?.ToString() ?? "";
-            if (LycfValue == "请选择包厢类型")
+            string BxlxValue = bxlxComboBox.SelectedValue?.ToString() ?? "";
+            if (BxlxValue == "请选择包厢类型")
             {
                 MessageBox.Show("包厢类型不能为空", "提示", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return;
             }
-            if (LycfValue == "")
+            if (BxlxValue == "")
             {
-                LycfValue = bxlxComboBox.Text.ToString();
+                BxlxValue = bxlxComboBox.Text.ToString();
             }
 
-            string CwwzValue = bxwzComboBox.SelectedValue?.ToString() ?? "";
-            if (CwwzValue == "请选择包厢位置")
+            string BxwzValue = bxwzComboBox.SelectedValue?.ToString() ?? "";
+            if (BxwzValue == "请选择包厢位置")
             {
                 MessageBox.Show("包厢位置不能为空", "提示", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return;
             }
-            if (CwwzValue == "")
+            if (BxwzValue == "")
             {
-                CwwzValue = bxwzComboBox.Text.ToString();
+                BxwzValue = bxwzComboBox.Text.ToString();
             }
 
             if (ztmcComboBox.SelectedValue.ToString() == "-1")
@@ -292,8 +292,8 @@ namespace 金回中控服务系统
                 new SqlParameter("@BXZT",bxztComboBox.SelectedItem.ToString()),
                 new SqlParameter("@OrderNumber",pxText.Text),
                 new SqlParameter("@ZTBH",ztmcComboBox.SelectedValue.ToString()),
-                new SqlParameter("@BXLX",LycfValue),
-                new SqlParameter("@BXWZ",CwwzValue),
+                new SqlParameter("@BXLX",BxlxValue),
+                new SqlParameter("@BXWZ",BxwzValue),
                 new SqlParameter("@QJ",qjComboBox.SelectedItem.ToString()),
                 new SqlParameter("@DGIP",dgipText.Text),
                 new SqlParameter("@ZKIP",zkipText.Text),
@@ -303,8 +303,8 @@ namespace 金回中控服务系统
 
             // Any affected row counts as success. Zero rows, for example an update whose ID no
             // longer exists, is reported as failure and the input stays in place.
-            int num = ZkSqlServer.ExecuteNonQuery(sql, pars);
-            if (num > 0)
+            int count = ZkSqlServer.ExecuteNonQuery(sql, pars);
+            if (count > 0)
             {
                 MessageBox.Show(addBtn.Text.ToString() + "成功", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 // The caller's list is refreshed before the form clears or closes.

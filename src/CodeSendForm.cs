@@ -277,11 +277,11 @@ namespace 金回中控服务系统
             // failure.
             foreach (DataGridViewRow row in codeDgv.Rows)
             {
-                string name = (string)row.Cells["CODE"].Value;
-                bool flag = TcpUtil.SendCode(ip, name);
-                if (flag)
+                string code = (string)row.Cells["CODE"].Value;
+                bool sent = TcpUtil.SendCode(ip, code);
+                if (sent)
                 {
-                    Log.Write("中控状态管理", "中控状态管理工具：" + bxbh + "成功发送" + name);
+                    Log.Write("中控状态管理", "中控状态管理工具：" + bxbh + "成功发送" + code);
                     lock (_lockObject)
                     {
                         jdt.PerformStep();
@@ -295,8 +295,8 @@ namespace 金回中控服务系统
                 }
                 else
                 {
-                    this.msgLabel.Text = bxbh + "发送"  + name + "失败";
-                    Log.Write("中控状态管理", "中控状态管理工具：" + bxbh + "发送" + name + "失败");
+                    this.msgLabel.Text = bxbh + "发送"  + code + "失败";
+                    Log.Write("中控状态管理", "中控状态管理工具：" + bxbh + "发送" + code + "失败");
                     // Later commands for this room are skipped and other rooms carry on, so the
                     // bar can stop short of its maximum before it is reset.
                     break;

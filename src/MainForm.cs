@@ -428,9 +428,9 @@ namespace 金回中控服务系统
             lock (_lockObject)
             {
                 //解决打印过多内存不释放问题
-                int num = logText.GetLineFromCharIndex(logText.SelectionStart) + 1;
+                int lineNumber = logText.GetLineFromCharIndex(logText.SelectionStart) + 1;
                 // The box is cleared once the caret's line passes 600.
-                if (num > 600)
+                if (lineNumber > 600)
                 {
                     logText.Clear();
                 }

@@ -22,9 +22,9 @@ namespace 金回中控服务系统
     public class ZkZtGlForm : Form
     {
         private static object _lockObject = new object();
-        public static ZkZtGlForm zkglFrom = null;
+        public static ZkZtGlForm zkglForm = null;
         private bool allCheckBoxesType = false;
-        private Thread udpServerThread;
+        private Thread upDateBxztThread;
         List<Thread> threads = new List<Thread>();
         private System.Threading.Thread linkThread = null;
 
@@ -74,12 +74,12 @@ namespace 金回中控服务系统
 
         public static ZkZtGlForm getZkGlForm()
         {
-            if (zkglFrom == null || zkglFrom.IsDisposed)
+            if (zkglForm == null || zkglForm.IsDisposed)
             {
-                zkglFrom = new ZkZtGlForm();
-                zkglFrom.Name = "中控管理";
+                zkglForm = new ZkZtGlForm();
+                zkglForm.Name = "中控管理";
             }
-            return zkglFrom;
+            return zkglForm;
         }
 
         private void ZkZtGl_Load(object sender, EventArgs e)
@@ -95,10 +95,10 @@ namespace 金回中控服务系统
             threads.Add(t);
             t.Start();
 
-            udpServerThread = new Thread(new ThreadStart(upDateBxzt));
-            udpServerThread.Name = "自动更新包厢状态";
-            threads.Add(udpServerThread);
-            udpServerThread.Start();
+            upDateBxztThread = new Thread(new ThreadStart(upDateBxzt));
+            upDateBxztThread.Name = "自动更新包厢状态";
+            threads.Add(upDateBxztThread);
+            upDateBxztThread.Start();
 
             linkThread = new Thread(new ThreadStart(linkTest));
             linkThread.Name = "中控连接测试";
@@ -426,12 +426,12 @@ namespace 金回中控服务系统
 
         private void dgv_MouseUp(object sender, MouseEventArgs e)
         {
-            DataGridViewSelectedRowCollection count = dgv.SelectedRows;
-            if (count.Count > 1)
+            DataGridViewSelectedRowCollection selectedRows = dgv.SelectedRows;
+            if (selectedRows.Count > 1)
             {
                 lock (_lockObject)
                 {
-                    foreach (DataGridViewRow row in count)
+                    foreach (DataGridViewRow row in selectedRows)
                     {
                         int index = row.Index;
                         row.Cells["XZ"].Value = true;
@@ -967,9 +967,9 @@ namespace 金回中控服务系统
 
         private void mldmMenuItem_Click(object sender, EventArgs e)
         {
-            MldmForm mldmFrom = new MldmForm();
-            mldmFrom.ShowDialog();
-            mldmFrom.Dispose();
+            MldmForm mldmForm = new MldmForm();
+            mldmForm.ShowDialog();
+            mldmForm.Dispose();
         }
 
         private void ztmlMenuItem_Click(object sender, EventArgs e)
@@ -989,9 +989,9 @@ namespace 金回中控服务系统
 
         private void bxxxMenuItem_Click(object sender, EventArgs e)
         {
-            BxxxGlForm loginform = new BxxxGlForm();
-            loginform.ShowDialog();
-            loginform.Dispose();
+            BxxxGlForm bxxxGlForm = new BxxxGlForm();
+            bxxxGlForm.ShowDialog();
+            bxxxGlForm.Dispose();
         }
 
         int updateZkSqlBxzt(string bxbh, string bxzt)
