@@ -255,7 +255,7 @@ namespace 金回中控服务系统
             }
             if (BxlxValue == "")
             {
-                BxlxValue = bxlxComboBox.Text.ToString();
+                BxlxValue = bxlxComboBox.Text;
             }
 
             string BxwzValue = bxwzComboBox.SelectedValue?.ToString() ?? "";
@@ -266,7 +266,7 @@ namespace 金回中控服务系统
             }
             if (BxwzValue == "")
             {
-                BxwzValue = bxwzComboBox.Text.ToString();
+                BxwzValue = bxwzComboBox.Text;
             }
 
             if (ztmcComboBox.SelectedValue.ToString() == "-1")
@@ -306,10 +306,10 @@ namespace 金回中控服务系统
             int count = ZkSqlServer.ExecuteNonQuery(sql, pars);
             if (count > 0)
             {
-                MessageBox.Show(addBtn.Text.ToString() + "成功", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(addBtn.Text + "成功", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 // The caller's list is refreshed before the form clears or closes.
                 _ReLoad?.Invoke();
-                if (addBtn.Text.ToString() == "添加")
+                if (addBtn.Text == "添加")
                 {
                     // After an insert the form stays open for the next entry. Only the text boxes
                     // are cleared; the dropdown selections carry over.
@@ -322,7 +322,7 @@ namespace 金回中控服务系统
             }
             else
             {
-                MessageBox.Show(addBtn.Text.ToString() + "失败，请重新输入", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(addBtn.Text + "失败，请重新输入", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 

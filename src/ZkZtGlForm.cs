@@ -185,7 +185,7 @@ namespace 金回中控服务系统
                                     if (!xyt_List.Contains(item.ZKIP))
                                     {
                                         xyt_List.Add(item.ZKIP);
-                                        setZkIpColor(Color.Red, item.ZKIP.ToString());
+                                        setZkIpColor(Color.Red, item.ZKIP);
                                     }
                                 }));
                                 //开始播放线程
@@ -204,7 +204,7 @@ namespace 金回中控服务系统
                                 if (xyt_List.Contains(item.ZKIP))
                                 {
                                     xyt_List.Remove(item.ZKIP);
-                                    setZkIpColor(Color.Black, item.ZKIP.ToString());
+                                    setZkIpColor(Color.Black, item.ZKIP);
                                 }
                             }));
                         }
@@ -516,7 +516,7 @@ namespace 金回中控服务系统
             //*****************************设置表头行的数据
             for (int i = 1, j = 0; i < ColCount; i++, j++)
             {
-                headerRow.CreateCell(j).SetCellValue(dgv.Columns[i].HeaderText.ToString());
+                headerRow.CreateCell(j).SetCellValue(dgv.Columns[i].HeaderText);
             }
 
             for (int i = 0; i < dgv.RowCount; i++)
@@ -581,7 +581,7 @@ namespace 金回中控服务系统
                     return;//空值返回
                 }
 
-                string ip = data.IP.ToString();
+                string ip = data.IP;
                 string sql = "UPDATE BXXX SET MBZT=@MBZT,PFZT=@PFZT,DGZT=@DGZT,KTZT=@KTZT,SXQZT=@SXQZT WHERE ZKIP = @ZKIP";
                 string zktzsql = "INSERT INTO ZKZT (ZKIP, MBZT, PFZT, DGZT, KTZT, SXQZT) VALUES (@ZKIP, @MBZT, @PFZT, @DGZT, @KTZT, @SXQZT)";
                 SqlParameter[] parameters = new SqlParameter[]{

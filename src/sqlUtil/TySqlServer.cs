@@ -80,7 +80,7 @@ namespace 金回中控服务系统.sqlUtil
         /// <returns></returns>
         public static string getConnUrl()
         {
-            return connStr.ToString();
+            return connStr;
         }
 
 

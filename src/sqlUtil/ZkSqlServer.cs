@@ -82,7 +82,7 @@ namespace 金回中控服务系统.sqlUtil
         public static string getConnUrl()
         {
             // The returned text includes the account and password from the settings file.
-            return connStr.ToString();
+            return connStr;
         }
 
 
