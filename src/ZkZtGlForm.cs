@@ -507,7 +507,7 @@ namespace 金回中控服务系统
         private void DatatableToExcel(string filePath)
         {
             int ColCount = dgv.ColumnCount;  //得到总列数  
-            //实例化webbook对象  
+            //实例化workbook对象  
             IWorkbook book = new HSSFWorkbook();
             //创建Excel中sheet命名为“中控管理系统”  
             ISheet sheet = book.CreateSheet("中控管理系统");

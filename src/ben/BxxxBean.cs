@@ -22,11 +22,11 @@ namespace 金回中控服务系统.ben
         /// </summary>
         public string OrderNumber { get; set; }
         /// <summary>
-        /// 包房状态 0 空 1 有电 2 无牌子
+        /// 使用状态 启用 停用
         /// </summary>
         public string BXZT { get; set; }
         /// <summary>
-        /// # 面板类型 1=插座 2=灯控 3=CO2(插座+灯光) 包房状态以后需要添加从设备
+        /// 包厢类型
         /// </summary>
         public string BXLX { get; set; }
         /// <summary>
@@ -34,7 +34,7 @@ namespace 金回中控服务系统.ben
         /// </summary>
         public string BXWZ { get; set; }
         /// <summary>
-        /// 迪高IP
+        /// 点歌IP
         /// </summary>
         public string DGIP { get; set; }
         /// <summary>
@@ -42,19 +42,19 @@ namespace 金回中控服务系统.ben
         /// </summary>
         public string ZKIP { get; set; }
         /// <summary>
-        /// 溯传IP
+        /// 素材IP
         /// </summary>
         public string SCIP { get; set; }
         /// <summary>
-        /// 站台编号
+        /// 状态编号
         /// </summary>
         public string ZTBH { get; set; }
         /// <summary>
-        /// 站台名称
+        /// 状态名称
         /// </summary>
         public string ZTMC { get; set; }
         /// <summary>
-        /// 区间
+        /// 前级
         /// </summary>
         public string QJ { get; set; }
     }

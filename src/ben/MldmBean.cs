@@ -1,31 +1,31 @@
 namespace 金回中控服务系统.ben
 {
     /// <summary>
-    /// 灯类型实体类
+    /// 状态命令实体类
     /// </summary>
     public class MldmBean
     {
 
         /// <summary>
-        /// 序号
+        /// 命令ID
         /// </summary>
         public string MLID { get; set; }
 
         /// <summary>
-        /// 站台ID
+        /// 状态ID
         /// </summary>
         public string ZTID { get; set; }
         /// <summary>
-        /// 站台名称
+        /// 状态名称
         /// </summary>
         public string ZTMC { get; set; }
 
         /// <summary>
-        /// 站台目录ID
+        /// 状态命令ID
         /// </summary>
         public string ZTMLID { get; set; }
         /// <summary>
-        /// 目录名称
+        /// 命令名称
         /// </summary>
         public string MLMC { get; set; }
 

@@ -1,13 +1,13 @@
 namespace 金回中控服务系统.ben
 {
     /// <summary>
-    /// 灯类型实体类
+    /// 待发送命令实体类
     /// </summary>
     public class TypeCodeBean
     {
 
         /// <summary>
-        /// 目录名称
+        /// 命令名称
         /// </summary>
         public string MLMC { get; set; }
 
