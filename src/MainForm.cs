@@ -190,7 +190,6 @@ namespace 金回中控服务系统
                         }
 
                     }
-                    sqlDataReader.Close();
                 }
                 catch (Exception ex)
                 {
