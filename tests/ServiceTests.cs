@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Threading;
@@ -282,7 +284,7 @@ namespace Tests
                         int closed = errors().Length;
                         using (Socket busy = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp) { ExclusiveAddressUse = true })
                         {
-                            busy.Bind(new System.Net.IPEndPoint(System.Net.IPAddress.Any, 90));
+                            busy.Bind(new IPEndPoint(IPAddress.Any, 90));
                             form = OpenManagement();
                             UI.Until(() => errors().Substring(closed).Contains("SocketException"), 20, "the busy port logged");
                             CloseManagement(form);
@@ -387,7 +389,7 @@ namespace Tests
                     DataGridView linkDgv = UI.Get<DataGridView>(link, "dgv");
                     Func<string, DataGridViewRow> linkRow = ip => linkDgv.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["ZKIP"].Value == ip);
                     bool offThread = false;
-                    ((System.Data.DataTable)linkDgv.DataSource).ColumnChanged += (s, e) => offThread |= link.InvokeRequired;
+                    ((DataTable)linkDgv.DataSource).ColumnChanged += (s, e) => offThread |= link.InvokeRequired;
                     Assert.Equal(3, linkDgv.RowCount);
                     UI.Until(() => Convert.ToString(linkRow("127.0.0.9").Cells["YC"].Value) == "超时", 15, "超时 for 127.0.0.9");
                     UI.Until(() => Convert.ToString(linkRow("127.0.0.300").Cells["YC"].Value) == "超时", 15, "超时 for the address that does not resolve");
