@@ -953,6 +953,7 @@ namespace 金回中控服务系统
         private void ZkZtGlForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             new IniService().IniWriteValue("金回中控服务系统", "中控管理是否已经启动", "false");
+            rwlIcon.Visible = false;
             foreach (Thread t in threads)
             {
                 t.Abort();
